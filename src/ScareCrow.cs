@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ScareCrow : MonoBehaviour {
+
+    GameObject[] Enemies;
+    GameObject[] SpawnPoints;
+    private int SelectedSpawnPoint;
+	// Use this for initialization
+	void Start () {
+        SpawnPoints = GameObject.FindGameObjectsWithTag("SpawnPoint");
+	}
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Chicken")
+        {
+            // Only enemies present when the chicken arrives are sent away, and each gets its own
+            // random spawn point.
+            Enemies = GameObject.FindGameObjectsWithTag("Enemy");
+            for (int i = 0; i < Enemies.Length; i++)
+            {
+                SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length - 1);
+                Enemies[i].gameObject.GetComponent<Enemy>().Target = SpawnPoints[SelectedSpawnPoint];
+            }
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.gameObject.tag == "Chicken")
+        {
+            // This reuses the list from the last Chicken entry, then sets the leaving chicken as
+            // every enemy's target.
+            for (int i = 0; i < Enemies.Length; i++)
+            {
+                Enemies[i].gameObject.GetComponent<Enemy>().Target = other.gameObject;
+            }
+        }
+    }
+}
