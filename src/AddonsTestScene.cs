@@ -42,7 +42,6 @@ public class AddonsTestScene : MonoBehaviour {
 
     /// <summary>
     /// This calls ReportProgress directly with 100, bypassing AddonsController.UnlockAchievement.
-    /// The logged strings are written out as they stand, with the {0} placeholder left unfilled.
     /// </summary>
     public void Test_Achievements()
     {
@@ -54,12 +53,12 @@ public class AddonsTestScene : MonoBehaviour {
                 // Operation was successful
                 if (_status)
                 {
-                    Debug.Log("Request to report progress of achievement with GID= {0} finished successfully.");
+                    Debug.Log(string.Format("Request to report progress of achievement with GID= {0} finished successfully.", "YOUR_TEST_ACHIEVEMENT_ID"));
                 }
                 // Operation failed
                 else
                 {
-                    Debug.Log("Request to report progress of achievement with GID= {0} failed.");
+                    Debug.Log(string.Format("Request to report progress of achievement with GID= {0} failed.", "YOUR_TEST_ACHIEVEMENT_ID"));
                 }
 
             });

@@ -468,7 +468,7 @@ public class Main : MonoBehaviour
 
     public void Level5()
     {
-        if (GetLevelLock(4) == 0)
+        if (GetLevelLock(4) == 1)
         {
             return;
         }

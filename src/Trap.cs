@@ -13,9 +13,9 @@ public class Trap : MonoBehaviour
     {
         if (other.gameObject.tag == "Enemy")
         {
-            // Only z is set; the x and y passed in are quaternion parts, not Euler angles.
-            TrapRight.transform.rotation = Quaternion.Euler(TrapRight.transform.rotation.x, TrapRight.transform.rotation.y, -65f);
-            TrapLeft.transform.rotation = Quaternion.Euler(TrapLeft.transform.rotation.x, TrapLeft.transform.rotation.y, -65f);
+            // Only z is set.
+            TrapRight.transform.rotation = Quaternion.Euler(TrapRight.transform.eulerAngles.x, TrapRight.transform.eulerAngles.y, -65f);
+            TrapLeft.transform.rotation = Quaternion.Euler(TrapLeft.transform.eulerAngles.x, TrapLeft.transform.eulerAngles.y, -65f);
 
             if (STATICS._SFXVOLUME > 0)
             {

@@ -94,12 +94,10 @@ public class UI : MonoBehaviour {
                 //invoke the start game event
                 if (_OnStart_Game != null)
                 {
-                    // STARTGAME and PAUSEGAME are only set when at least one listener is
-                    // subscribed.
                     _OnStart_Game();
-                    STATICS.STARTGAME = true;
-                    STATICS.PAUSEGAME = false;
                 }
+                STATICS.STARTGAME = true;
+                STATICS.PAUSEGAME = false;
             }
         }
     }
