@@ -15,8 +15,15 @@ public class UIPopupList : MonoBehaviour
 {
 }
 
-/// <summary>Stand-in for NGUI's Localization: the language the texts are shown in.</summary>
+/// <summary>
+/// Stand-in for NGUI's Localization: the language the texts are shown in, saved in PlayerPrefs so
+/// that the next run keeps it.
+/// </summary>
 public static class Localization
 {
-    public static string language = "English";
+    public static string language
+    {
+        get { return PlayerPrefs.GetString("Language", "English"); }
+        set { PlayerPrefs.SetString("Language", value); }
+    }
 }

@@ -1,5 +1,5 @@
-// Stand-in for Unity's PlayerPrefs: saved ints and floats, kept in the file PlayerPrefs.txt in
-// the current folder so that the next run reads them again.
+// Stand-in for Unity's PlayerPrefs: saved ints, floats and (for NGUI's Localization) strings,
+// kept in the file PlayerPrefs.txt in the current folder so that the next run reads them again.
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -34,6 +34,17 @@ namespace UnityEngine
         public static void SetFloat(string key, float value)
         {
             Set("float " + key, value.ToString(CultureInfo.InvariantCulture));
+        }
+
+        internal static string GetString(string key, string defaultValue)
+        {
+            string value;
+            return values.TryGetValue("string " + key, out value) ? value : defaultValue;
+        }
+
+        internal static void SetString(string key, string value)
+        {
+            Set("string " + key, value);
         }
 
         public static void DeleteAll()
