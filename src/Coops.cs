@@ -27,10 +27,6 @@ public class Coops : MonoBehaviour
 
     private void Update()
     {
-        // Unity's == treats destroyed chicks as null, so they no longer count as out.
-        CoopChickList.RemoveAll(chick => chick == null);
-        STATICS._COOPISOPEN = CoopChickList.Count > 0;
-
         if (OnTime == true)
         {
             OnTime = false;
@@ -44,6 +40,8 @@ public class Coops : MonoBehaviour
                 }
             }
         }
+
+        STATICS._COOPISOPEN = CoopChickList.Count > 0;
     }
 
     /// <summary>

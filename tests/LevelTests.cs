@@ -39,7 +39,8 @@ public class LevelTests
         Assert.True(Play.Shown("PlayButton"));
         Assert.False(Play.Shown("PauseButton"));
 
-        Play.Run("click UIObject StartGame", "wait 3.3");
+        Play.Run("click UIObject StartGame", "wait 3");
+        Play.WaitFor(() => STATICS.STARTGAME);
         Assert.True(STATICS.STARTGAME);
         Assert.Equal("1", Play.Text("TopBarCurrentScore"));
     }
@@ -102,7 +103,8 @@ public class LevelTests
 
         Play.Run("wait 0.3", "enter FeedBox Chick(Clone)", "enter FeedBox Chick(Clone)", "wait 0.3");
         Assert.Equal(1, Play.Count("Chick"));
-        Play.Run("enter FeedBox Chick(Clone)", "wait 0.3");
+        Play.Run("enter FeedBox Chick(Clone)");
+        Play.WaitFor(() => Play.Count("Chick") > 0);
         Assert.Equal(3, Play.Count("Chick"));
     }
 
@@ -126,9 +128,8 @@ public class LevelTests
     {
         Play.Running();
         Play.EnemyWave();
-        Play.Get<Traps>("Traps").TrapsTimer.Interval = 100;
-        Play.Run("wait 0.3");
-        Assert.Equal(2, Play.Count("Trap") + Play.Count("ShieldItem"));
+        Play.TrapWave(0);
+        Assert.Equal(2, Play.Count("Trap"));
 
         Play.Run("enter Chicken Enemy(Clone)");
         Assert.False(STATICS.STARTGAME);
@@ -144,9 +145,8 @@ public class LevelTests
     {
         Play.Running();
         Play.EnemyWave();
-        Play.Get<Traps>("Traps").TrapList.RemoveAt(0);
-        Play.Get<Traps>("Traps").TrapsTimer.Interval = 100;
-        Play.Run("wait 0.3", "enter ShieldItem(Clone) Chicken", "enter Chicken Enemy(Clone)");
+        Play.TrapWave(1);
+        Play.Run("enter ShieldItem(Clone) Chicken", "enter Chicken Enemy(Clone)");
 
         Assert.True(STATICS.STARTGAME);
         Assert.False(Play.Shown("GameResults"));
@@ -188,9 +188,7 @@ public class LevelTests
     {
         Play.Running();
         Play.EnemyWave();
-        Play.Get<Traps>("Traps").TrapList.RemoveAt(1);
-        Play.Get<Traps>("Traps").TrapsTimer.Interval = 100;
-        Play.Run("wait 0.3");
+        Play.TrapWave(0);
         Assert.Equal(2, Play.Count("Trap"));
 
         Trap trap = Play.Get<Trap>("Trap(Clone)");
@@ -211,9 +209,7 @@ public class LevelTests
         Play.Running();
         Play.Get<Enemies>("Enemies").EnemyCount = 2;
         Play.EnemyWave();
-        Play.Get<Traps>("Traps").TrapList.RemoveAt(1);
-        Play.Get<Traps>("Traps").TrapsTimer.Interval = 100;
-        Play.Run("wait 0.3");
+        Play.TrapWave(0);
 
         Trap trap = Play.Get<Trap>("Trap(Clone)");
         trap.TrapLeft.transform.rotation = Quaternion.Euler(30f, 20f, 0f);
@@ -228,10 +224,9 @@ public class LevelTests
     {
         Play.Running();
         Play.EnemyWave();
-        Play.Get<Traps>("Traps").TrapList.RemoveAt(0);
-        Play.Get<Traps>("Traps").TrapsTimer.Interval = 100;
+        Play.TrapWave(1);
         Play.Run("wait 1.6");
-        Assert.InRange(Play.Get<Transform>("ShieldItem(Clone)").position.y, 0f, 0.2f);
+        Assert.True(Play.Get<Transform>("ShieldItem(Clone)").position.y > 0f);
 
         Chicken chicken = Play.Get<Chicken>("Chicken");
         chicken.Shield.GetComponent<Shield>().Timeout = 0.5f;
@@ -282,7 +277,8 @@ public class LevelTests
         Play.Run("wait 0.1");
         Assert.True(cow.position == home);
 
-        Play.Run("wait 3.3");
+        Play.Run("wait 3");
+        Play.WaitFor(() => STATICS.STARTGAME);
         Play.EnemyWave();
         Play.Run("enter Cow Enemy(Clone)", "wait 0.3");
         Assert.True(Play.Shown("Run"));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using VoxelBusters.NativePlugins;
@@ -48,24 +49,43 @@ static class Play
     public static void Running()
     {
         Level();
-        Run("wait 3.3");
+        Run("wait 3");
+        WaitFor(() => STATICS.STARTGAME);
         Assert.True(STATICS.STARTGAME);
     }
 
-    /// <summary>A wave of enemies of the first prefab of the list only (no witches), right now.</summary>
+    /// <summary>A wave of enemies of one prefab of the list only (0: enemies, 1: witches), right now.</summary>
     public static void EnemyWave(int index = 0)
     {
         Enemies enemies = Get<Enemies>("Enemies");
-        enemies.EnemyList = new System.Collections.Generic.List<GameObject> { enemies.EnemyList[index] };
+        enemies.EnemyList = new List<GameObject> { enemies.EnemyList[index] };
         enemies.EnemiesTimer.Interval = 100;
-        Run("wait 0.3");
+        WaitFor(() => STATICS.ACTIVEENEMYCOUNT > 0);
+    }
+
+    /// <summary>The traps' next wave, of one kind of item only (0: traps, 1: shield pickups), right now.</summary>
+    public static void TrapWave(int index)
+    {
+        Traps traps = Get<Traps>("Traps");
+        traps.TrapList = new List<GameObject> { traps.TrapList[index] };
+        traps.TrapsTimer.Interval = 100;
+        WaitFor(() => Count("Trap") + Count("ShieldItem") > 0);
     }
 
     /// <summary>The coop's next release, right now.</summary>
     public static void Chicks()
     {
         Get<Coops>("Coop").CoopTimer.Interval = 100;
-        Run("wait 0.3");
+        WaitFor(() => Count("Chick") > 0);
+    }
+
+    /// <summary>Runs frames until the game gets there, for two seconds at the most.</summary>
+    public static void WaitFor(Func<bool> done)
+    {
+        for (int i = 0; i < 20 && !done(); i++)
+        {
+            Run("wait 0.1");
+        }
     }
 
     public static void Run(params string[] lines)

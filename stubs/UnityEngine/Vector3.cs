@@ -61,10 +61,5 @@ namespace UnityEngine
         {
             return HashCode.Combine(x, y, z);
         }
-
-        public override string ToString()
-        {
-            return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F2}, {1:F2}, {2:F2})", x, y, z);
-        }
     }
 }
