@@ -90,7 +90,7 @@ namespace UnityEngine
         /// Calls the script's method of that name, public or not, when it has one; the arguments
         /// left out take the parameters' defaults.
         /// </summary>
-        public static void Send(Behaviour target, string methodName, object[] args)
+        internal static void Send(Behaviour target, string methodName, object[] args)
         {
             for (Type type = target.GetType(); type != null; type = type.BaseType)
             {
