@@ -57,7 +57,7 @@ public static class Scenes
         Make("Addons").AddComponent<Addons>();
     }
 
-    /// <summary>One layout for all five levels; Traps, Coop and Enemies start before UIObject.</summary>
+    /// <summary>One layout for all five levels; UIObject starts before Traps, Coop and Enemies.</summary>
     static void Level()
     {
         GameObject trap = Make("Trap", null, "Trap");
@@ -77,26 +77,6 @@ public static class Scenes
         GameObject egg = Make("Egg", null, "Egg");
         egg.AddComponent<Egg>();
         new[] { trap, shieldItem, enemy, witch, chick, egg }.ToList().ForEach(p => World.Prefab(p));
-
-        Traps traps = Make("Traps").AddComponent<Traps>();
-        traps.TrapCount = 1;
-        traps.MyPeriod = 2;
-        traps.TrapList = new List<GameObject> { trap, shieldItem };
-        At(Make("PlaneXStart"), -20f, -20f);
-        At(Make("PlaneZStart"), -20f, 20f);
-        At(Make("PlaneXEnd"), 20f, -20f);
-
-        Coops coop = At(Make("Coop"), -15f, 15f).AddComponent<Coops>();
-        coop.Chick = chick;
-        coop.EggCount = 3;
-        coop.MyPeriod = 2;
-        Enemies enemies = Make("Enemies").AddComponent<Enemies>();
-        enemies.EnemyList = new List<GameObject> { enemy, witch };
-        enemies.EnemyStartCount = enemies.EnemyCount = 1;
-        enemies.TimeStartPeriod = enemies.TimePeriod = 6;
-        At(Make("SpawnPoint", null, "SpawnPoint"), -20f, 0f);
-        At(Make("SpawnPoint", null, "SpawnPoint"), 20f, 0f);
-        At(Make("SpawnPoint", null, "SpawnPoint"), 0f, 20f);
 
         GameObject uiObject = Make("UIObject");
         UI ui = uiObject.AddComponent<UI>();
@@ -118,6 +98,26 @@ public static class Scenes
         ui.LBCountDown = Add<UILabel>("CountDown", uiObject);
         ui.RadarCanvas = Make("RadarCanvas", uiObject);
         ui.CountDownSound = Add<AudioSource>("CountDownSound", uiObject);
+
+        Traps traps = Make("Traps").AddComponent<Traps>();
+        traps.TrapCount = 1;
+        traps.MyPeriod = 2;
+        traps.TrapList = new List<GameObject> { trap, shieldItem };
+        At(Make("PlaneXStart"), -20f, -20f);
+        At(Make("PlaneZStart"), -20f, 20f);
+        At(Make("PlaneXEnd"), 20f, -20f);
+
+        Coops coop = At(Make("Coop"), -15f, 15f).AddComponent<Coops>();
+        coop.Chick = chick;
+        coop.EggCount = 3;
+        coop.MyPeriod = 2;
+        Enemies enemies = Make("Enemies").AddComponent<Enemies>();
+        enemies.EnemyList = new List<GameObject> { enemy, witch };
+        enemies.EnemyStartCount = enemies.EnemyCount = 1;
+        enemies.TimeStartPeriod = enemies.TimePeriod = 6;
+        At(Make("SpawnPoint", null, "SpawnPoint"), -20f, 0f);
+        At(Make("SpawnPoint", null, "SpawnPoint"), 20f, 0f);
+        At(Make("SpawnPoint", null, "SpawnPoint"), 0f, 20f);
 
         GameObject feedBox = At(Make("FeedBox"), 15f, -15f);
         FeedBoxScript feed = feedBox.AddComponent<FeedBoxScript>();

@@ -68,7 +68,11 @@ public static class AddonsController
     {
 
         Debug.Log("adUnitId:"+adUnitId);
-        // Initialize an InterstitialAd.
+        // Initialize an InterstitialAd, after releasing the one it replaces.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
         interstitial = new InterstitialAd(adUnitId);
 
         // Create an empty ad request.

@@ -15,7 +15,7 @@ public class Coops : MonoBehaviour
     public List<GameObject> CoopChickList;
     private bool OnTime = false;
 
-    private void Start()
+    private void Awake()
     {
         CoopChickList = new List<GameObject>();
 

@@ -39,6 +39,7 @@ public class Cow :  MonoBehaviour
                         // Unity's == treats destroyed objects as null, so destroyed entries are
                         // dropped here.
                         ObjectsInCollider.Remove(ObjectsInCollider[i]);
+                        i--;
                     }
                     else
                     {
@@ -61,6 +62,8 @@ public class Cow :  MonoBehaviour
                 Target = null;
             }
 
+            // ResetPosition stopped the agent before the game started.
+            MyNavMeshAgent.Resume();
             if (Target != null)
             {
                 MyNavMeshAgent.destination = Target.position;
@@ -91,7 +94,7 @@ public class Cow :  MonoBehaviour
     {
         if (other.gameObject.tag == "Enemy")
         {
-            SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length - 1);
+            SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length);
         }
         ObjectsInCollider.Add(other.gameObject);
     }

@@ -17,7 +17,7 @@ public class Enemies : MonoBehaviour
     private bool OnTime = false;
     private GameObject[] SpawnPoints;
 
-    private void Start()
+    private void Awake()
     {
         SpawnPoints = GameObject.FindGameObjectsWithTag("SpawnPoint");
 

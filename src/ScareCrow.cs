@@ -19,7 +19,7 @@ public class ScareCrow : MonoBehaviour {
             Enemies = GameObject.FindGameObjectsWithTag("Enemy");
             for (int i = 0; i < Enemies.Length; i++)
             {
-                SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length - 1);
+                SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length);
                 Enemies[i].gameObject.GetComponent<Enemy>().Target = SpawnPoints[SelectedSpawnPoint];
             }
         }
@@ -30,9 +30,13 @@ public class ScareCrow : MonoBehaviour {
         if (other.gameObject.tag == "Chicken")
         {
             // This reuses the list from the last Chicken entry, then sets the leaving chicken as
-            // every enemy's target.
+            // every enemy's target; enemies that died since then are passed over.
             for (int i = 0; i < Enemies.Length; i++)
             {
+                if (Enemies[i] == null)
+                {
+                    continue;
+                }
                 Enemies[i].gameObject.GetComponent<Enemy>().Target = other.gameObject;
             }
         }

@@ -69,6 +69,7 @@ public class Sleigh : MonoBehaviour
                                                         -105f);
 
             OnTime = false;
+            RandomPoints.Clear();
         }
         else
         {
@@ -103,11 +104,9 @@ public class Sleigh : MonoBehaviour
                                                             transform.position.y,
                                                             transform.position.z + Speed);
 
-                // Drop points are drawn again every frame, one per enemy count, so a drop happens
-                // when the truncated z of the sleigh matches any new point.
-                RandomPoints.Clear();
-
-                for (int i = 0; i < EnemiesObject.GetComponent<Enemies>().EnemyCount; i++)
+                // Drop points are drawn once a run, one per enemy count, and a drop happens in the
+                // frame in which the sleigh passes a point.
+                for (int i = RandomPoints.Count; i < EnemiesObject.GetComponent<Enemies>().EnemyCount; i++)
                 {
                     float tmp = Random.Range(DropStartPoint.position.z, DropEndPoint.position.z);
 
@@ -116,9 +115,8 @@ public class Sleigh : MonoBehaviour
 
                 for (int i = 0; i < RandomPoints.Count; i++)
                 {
-                    // Truncating to int means one drop chance per whole unit of z; several equal
-                    // points can spawn several items at once.
-                    if ((int)gameObject.transform.position.z == (int)RandomPoints[i])
+                    // Several points passed in one frame spawn several items at once.
+                    if (gameObject.transform.position.z - Speed < RandomPoints[i] && RandomPoints[i] <= gameObject.transform.position.z)
                     {
                         GameObject randomObject = ItemsArray[Random.Range(0, ItemsArray.Length)];
 

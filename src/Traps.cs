@@ -19,7 +19,7 @@ public class Traps : MonoBehaviour
     private GameObject[] ActiveTraps;
     private GameObject[] ActiveShields;
 
-    private void Start()
+    private void Awake()
     {
         PlaneXStart = GameObject.Find("PlaneXStart").GetComponent<Transform>();
         PlaneZStart = GameObject.Find("PlaneZStart").GetComponent<Transform>();

@@ -301,6 +301,14 @@ public class LevelTests
 
         Play.Run("exit ScareCrow Chicken");
         Assert.Equal("Chicken", enemy.Target.tag);
+
+        // An enemy that dies while the chicken is there is passed over when it leaves.
+        Play.Get<Enemies>("Enemies").EnemiesTimer.Interval = 100;
+        Play.WaitFor(() => Play.Count("Enemy") > 1);
+        Play.Run("enter ScareCrow Chicken");
+        enemy.IsAlive = false;
+        Play.Run("wait 0.1", "exit ScareCrow Chicken");
+        Assert.Equal("Chicken", Play.Get<Enemy>("Enemy(Clone)").Target.tag);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads plug-in (GoogleMobileAds.Api), an ad service: an
-// interstitial loads at once, and showing it only says so on the log and uses it up.
+// interstitial loads at once, showing it only says so on the log and uses it up, and Destroy
+// releases it.
 using UnityEngine;
 
 namespace GoogleMobileAds.Api
@@ -27,6 +28,11 @@ namespace GoogleMobileAds.Api
         public void Show()
         {
             Debug.Log("Interstitial " + adUnitId + " shows");
+            loaded = false;
+        }
+
+        public void Destroy()
+        {
             loaded = false;
         }
     }

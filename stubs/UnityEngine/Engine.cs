@@ -1,5 +1,6 @@
 // Stand-ins for small parts of the Unity engine: Time on the real clock, Random, Debug.Log on
-// standard output, and Resources and Caching, which have nothing to free here.
+// standard output, Resources and Caching, which have nothing to free here, and the exception for
+// a destroyed object that is still used.
 using System;
 using System.Diagnostics;
 
@@ -61,6 +62,13 @@ namespace UnityEngine
     public static class Caching
     {
         public static void ClearCache()
+        {
+        }
+    }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message)
         {
         }
     }

@@ -60,6 +60,10 @@ namespace UnityEngine
 
         public T GetComponent<T>()
         {
+            if (destroyed)
+            {
+                throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
+            }
             return components.OfType<T>().FirstOrDefault();
         }
 

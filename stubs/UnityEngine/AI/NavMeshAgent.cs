@@ -1,6 +1,5 @@
 // Stand-in for Unity's NavMeshAgent: with no navigation mesh, each frame it moves its object in
-// a straight line toward its destination at speed units a second; Stop halts it until a
-// destination is set again.
+// a straight line toward its destination at speed units a second; Stop halts it until Resume.
 namespace UnityEngine.AI
 {
     public class NavMeshAgent : Behaviour
@@ -9,6 +8,7 @@ namespace UnityEngine.AI
 
         Vector3 target;
         bool moving;
+        bool stopped;
 
         public Vector3 destination
         {
@@ -22,14 +22,19 @@ namespace UnityEngine.AI
 
         public void Stop()
         {
-            moving = false;
+            stopped = true;
+        }
+
+        public void Resume()
+        {
+            stopped = false;
         }
 
         void Update()
         {
             Vector3 way = target - transform.position;
             float step = speed * Time.deltaTime;
-            if (moving)
+            if (moving && !stopped)
             {
                 transform.position = way.magnitude <= step ? target : transform.position + way * (step / way.magnitude);
             }
