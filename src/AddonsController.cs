@@ -123,18 +123,18 @@ public static class AddonsController
     /// Level names are compared exactly. Scoring at least 1000 on Level1 or 3000 on Level2 grants
     /// the achievement for the next theme, but does not unlock the level itself.
     /// </summary>
-    public static void CheckScore(string l,int aa) {
+    public static void CheckScore(string level,int score) {
 
 
         // Horror unlock
 
-        if (l.Equals("Level1") && aa >= 1000)
+        if (level.Equals("Level1") && score >= 1000)
         {
             UnlockAchievement("achievement_horror_theme_unlocked");
         }
 
 
-        if (l.Equals("Level2") && aa >= 3000)
+        if (level.Equals("Level2") && score >= 3000)
         {
             UnlockAchievement("achievement_winter_theme_unlocked");
         }
@@ -164,11 +164,10 @@ public static class AddonsController
                                 Debug.Log("Sign-In Successfully");
                                 Debug.Log("Local User Details : " + NPBinding.GameServices.LocalUser);
 
-                                // The nested lambda cannot reuse the outer parameter name _error,
-                                // hence the different spelling.
-                                NPBinding.GameServices.LoadAchievements((Achievement[] _achievements, string _errror) => {
+                                // The nested lambda cannot reuse the outer parameter name _error.
+                                NPBinding.GameServices.LoadAchievements((Achievement[] _achievements, string _loadError) => {
                                     Debug.Log("Request to load achievements finished.");
-                                    Debug.Log(string.Format("Error= {0}.", _errror.GetPrintableString()));
+                                    Debug.Log(string.Format("Error= {0}.", _loadError.GetPrintableString()));
 
                                     // Log achievement information
                                     if (_achievements != null)
@@ -348,27 +347,26 @@ public static class AddonsController
 
         // The reference is kept because GameObject.Find cannot find the button again once it is
         // inactive. Every exit path below must re-enable it and hide the loader.
-        GameObject but = GameObject.Find("SubmitScore").transform.gameObject;
+        GameObject submitButton = GameObject.Find("SubmitScore");
 
-        but.SetActive(false);
+        submitButton.SetActive(false);
         // score
-        GameObject.Find("UIObject").transform.GetComponent<UI>().LoaderEnable();
+        GameObject.Find("UIObject").GetComponent<UI>().LoaderEnable();
 
 
         // Check whether device supports native plugin feature
         if (!NPBinding.GameServices.IsAvailable())
         {
-            but.SetActive(true);
-            GameObject.Find("UIObject").transform.GetComponent<UI>().LoaderDisable();
+            submitButton.SetActive(true);
+            GameObject.Find("UIObject").GetComponent<UI>().LoaderDisable();
             return;
         }
         // The scene name must be "Level" followed by digits, otherwise int.Parse throws. Example:
         // "Level2" gives "theme_2_leaderboard".
-        int curlevel =  int.Parse(Application.loadedLevelName.ToString().Replace("Level",string.Empty).ToString());
+        int curlevel =  int.Parse(Application.loadedLevelName.Replace("Level",string.Empty));
 
 
 
-        LeaderboardMetadata[] _lmCollection = NPSettings.GameServicesSettings.LeaderboardMetadataCollection;
         string _leaderboardGID = "theme_" + curlevel.ToString() + "_leaderboard";        
 
         // Check if user is authenticated
@@ -382,18 +380,18 @@ public static class AddonsController
                     // Report score
 
                     NPBinding.GameServices.ReportScoreWithGlobalID(_leaderboardGID, score,
-                        (bool _successs, string _errorr) => {
+                        (bool _reportSuccess, string _reportError) => {
                             // Show leaderboard UI
-                            if (_successs)
+                            if (_reportSuccess)
                             {
                                 // The player is already signed in here, so ShowLeaderboards goes
                                 // straight to the board.
                                 ShowLeaderboards(_leaderboardGID);
                             }
 
-                            but.SetActive(true);
+                            submitButton.SetActive(true);
                             // score
-                            GameObject.Find("UIObject").transform.GetComponent<UI>().LoaderDisable();
+                            GameObject.Find("UIObject").GetComponent<UI>().LoaderDisable();
 
 
 
@@ -405,9 +403,9 @@ public static class AddonsController
                 // User log in failed
                 else
                 {
-                    but.SetActive(true);
+                    submitButton.SetActive(true);
                     // score
-                    GameObject.Find("UIObject").transform.GetComponent<UI>().LoaderDisable();
+                    GameObject.Find("UIObject").GetComponent<UI>().LoaderDisable();
                     Debug.Log("Sign-In Failed with error " + _error);
                 }
             });
@@ -419,15 +417,15 @@ public static class AddonsController
 
 
             NPBinding.GameServices.ReportScoreWithGlobalID(_leaderboardGID, score,
-                        (bool _successs, string _errorr) => {
+                        (bool _reportSuccess, string _reportError) => {
                             // Show leaderboard UI
-                            if (_successs)
+                            if (_reportSuccess)
                             {
                                 ShowLeaderboards(_leaderboardGID);
                             }
-                            but.SetActive(true);
+                            submitButton.SetActive(true);
                             // score
-                            GameObject.Find("UIObject").transform.GetComponent<UI>().LoaderDisable();
+                            GameObject.Find("UIObject").GetComponent<UI>().LoaderDisable();
 
 
 

@@ -93,10 +93,6 @@ namespace VoxelBusters.NativePlugins
         }
     }
 
-    public class LeaderboardMetadata
-    {
-    }
-
     public enum eLeaderboardTimeScope
     {
         ALL_TIME,

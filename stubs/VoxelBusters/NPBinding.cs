@@ -16,7 +16,6 @@ namespace VoxelBusters.NativePlugins
     public static class NPSettings
     {
         public static BillingSettings Billing = new BillingSettings();
-        public static GameServicesSettings GameServicesSettings = new GameServicesSettings();
     }
 
     public class BillingSettings
@@ -26,10 +25,5 @@ namespace VoxelBusters.NativePlugins
             .Where(line => line.Trim().Length > 0)
             .Select(line => new BillingProduct { ProductIdentifier = line.Trim() })
             .ToArray();
-    }
-
-    public class GameServicesSettings
-    {
-        public LeaderboardMetadata[] LeaderboardMetadataCollection = new LeaderboardMetadata[0];
     }
 }
