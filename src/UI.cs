@@ -126,16 +126,16 @@ public class UI : MonoBehaviour {
     {
         LBCountDown.gameObject.SetActive(true);
         MyCountdownStart.Start();
-        DelaySecond = 3;
+        DelaySecond = startCounter;
         LBCountDown.text = DelaySecond.ToString();
         TopBarPlayButton.SetActive(false);
         GameObject.Find("Traps").GetComponent<Traps>().TrapsTimer.Start();
         GameObject.Find("Coop").GetComponent<Coops>().CoopTimer.Start();
-        GameObject Spiders = GameObject.Find("Enemies");
-        Spiders.GetComponent<Enemies>().EnemiesTimer.Start();
+        GameObject EnemiesObject = GameObject.Find("Enemies");
+        EnemiesObject.GetComponent<Enemies>().EnemiesTimer.Start();
         // Each start puts enemy count and period back to their start values.
-        Spiders.GetComponent<Enemies>().EnemyCount = Spiders.GetComponent<Enemies>().EnemyStartCount;
-        Spiders.GetComponent<Enemies>().TimePeriod = Spiders.GetComponent<Enemies>().TimeStartPeriod;
+        EnemiesObject.GetComponent<Enemies>().EnemyCount = EnemiesObject.GetComponent<Enemies>().EnemyStartCount;
+        EnemiesObject.GetComponent<Enemies>().TimePeriod = EnemiesObject.GetComponent<Enemies>().TimeStartPeriod;
         // Scores and counters reset only on a fresh start. Resuming from pause keeps them.
         if (!STATICS.PAUSEGAME)
         {
@@ -164,7 +164,7 @@ public class UI : MonoBehaviour {
         AddonsController.showIntersitial();
         _CloseResults();
 
-        DelaySecond = 3;
+        DelaySecond = startCounter;
         Resources.UnloadUnusedAssets();
         Caching.ClearCache();
         StartGame();
