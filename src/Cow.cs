@@ -34,7 +34,7 @@ public class Cow :  MonoBehaviour
                 for (int i = 0; i < ObjectsInCollider.Count; i++)
                 {
                     // Enemy Spawner removing itself so we are checking the object again
-                    if (ObjectsInCollider[i].gameObject == null)
+                    if (ObjectsInCollider[i] == null)
                     {
                         // Unity's == treats destroyed objects as null, so destroyed entries are
                         // dropped here.
@@ -43,7 +43,7 @@ public class Cow :  MonoBehaviour
                     }
                     else
                     {
-                        if (ObjectsInCollider[i].gameObject.tag == "Enemy")
+                        if (ObjectsInCollider[i].tag == "Enemy")
                         {
                             // Every enemy in range sends the cow to the same spawn point, the one
                             // picked when an enemy last entered.
@@ -112,6 +112,6 @@ public class Cow :  MonoBehaviour
         Target = null;
         MyNavMeshAgent.Stop();
         ObjectsInCollider.Clear();
-        this.gameObject.transform.position = new Vector3(StartPosition.x, StartPosition.y, StartPosition.z);
+        this.gameObject.transform.position = StartPosition;
     }
 }

@@ -296,11 +296,11 @@ public class Main : MonoBehaviour
         {
             if (StartNumber == i)
             {
-                TutorialPages[i].gameObject.SetActive(true);
+                TutorialPages[i].SetActive(true);
             }
             else
             {
-                TutorialPages[i].gameObject.SetActive(false);
+                TutorialPages[i].SetActive(false);
             }
         }
 

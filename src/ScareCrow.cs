@@ -20,7 +20,7 @@ public class ScareCrow : MonoBehaviour {
             for (int i = 0; i < Enemies.Length; i++)
             {
                 SelectedSpawnPoint = UnityEngine.Random.Range(0, SpawnPoints.Length);
-                Enemies[i].gameObject.GetComponent<Enemy>().Target = SpawnPoints[SelectedSpawnPoint];
+                Enemies[i].GetComponent<Enemy>().Target = SpawnPoints[SelectedSpawnPoint];
             }
         }
     }
@@ -37,7 +37,7 @@ public class ScareCrow : MonoBehaviour {
                 {
                     continue;
                 }
-                Enemies[i].gameObject.GetComponent<Enemy>().Target = other.gameObject;
+                Enemies[i].GetComponent<Enemy>().Target = other.gameObject;
             }
         }
     }

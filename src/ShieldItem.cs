@@ -42,7 +42,7 @@ public class ShieldItem : MonoBehaviour
         if (other.gameObject.tag == "Chicken" && other.gameObject != null)
         {
             // Shield Aktif
-            if (other.gameObject.GetComponent<Chicken>().Shield.gameObject.activeSelf == false)
+            if (other.gameObject.GetComponent<Chicken>().Shield.activeSelf == false)
             {
                 other.gameObject.GetComponent<Chicken>().Shield.GetComponent<Shield>().EnableShield();
                 other.gameObject.GetComponent<Chicken>().SetActiveFalse();

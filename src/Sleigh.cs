@@ -108,9 +108,7 @@ public class Sleigh : MonoBehaviour
                 // frame in which the sleigh passes a point.
                 for (int i = RandomPoints.Count; i < EnemiesObject.GetComponent<Enemies>().EnemyCount; i++)
                 {
-                    float tmp = Random.Range(DropStartPoint.position.z, DropEndPoint.position.z);
-
-                    RandomPoints.Add(tmp);
+                    RandomPoints.Add(Random.Range(DropStartPoint.position.z, DropEndPoint.position.z));
                 }
 
                 for (int i = 0; i < RandomPoints.Count; i++)
@@ -124,12 +122,12 @@ public class Sleigh : MonoBehaviour
 
                         // The prefab's tag decides which live counter goes up; Traps reads the
                         // enemy count to size each wave.
-                        if (randomObject.gameObject.tag == "Enemy")
+                        if (randomObject.tag == "Enemy")
                         {
                             STATICS.ACTIVEENEMYCOUNT = STATICS.ACTIVEENEMYCOUNT + 1;
                         }
 
-                        if (randomObject.gameObject.tag == "Egg")
+                        if (randomObject.tag == "Egg")
                         {
                             STATICS.ACTIVEEGGCOUNT = STATICS.ACTIVEEGGCOUNT + 1;
                         }
